@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CheatButton : MonoBehaviour 
+{
+	public void OnClick()
+	{
+		AppStatus.LoveResult = 0.9f;
+	}
+}
