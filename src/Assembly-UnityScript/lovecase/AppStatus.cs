@@ -234,7 +234,7 @@ public class AppStatus : MonoBehaviour
 						if (this.LoveResultLabel != null)
 						{
 							float num = AppStatus.LoveResult * 100f;
-							this.LoveResultLabel.text = num.ToString() + "%";
+							this.LoveResultLabel.text = num.ToString("G7") + "%";
 							this.LoveResultLabel.Commit();
 						}
 						if (this.BoxAnimation != null)

@@ -38,9 +38,9 @@ public class LoveTest : MonoBehaviour
 		this.secondDate = GUILayout.TextField(this.secondDate, new GUILayoutOption[0]);
 		GUILayout.Space(10f);
 		float num = ChineseNumbers.GetChineseCompatibility(this.firstName, this.secondName, this.firstDate, this.secondDate) * 100f;
-		GUILayout.Label("chinese result: " + num.ToString() + "%", new GUILayoutOption[0]);
+		GUILayout.Label("chinese result: " + num.ToString("G7") + "%", new GUILayoutOption[0]);
 		float num2 = ChineseNumbers.GetEUCompatibility(this.firstName, this.secondName, this.firstDate, this.secondDate) * 100f;
-		GUILayout.Label("european result: " + num2.ToString() + "%", new GUILayoutOption[0]);
+		GUILayout.Label("european result: " + num2.ToString("G7") + "%", new GUILayoutOption[0]);
 		GUILayout.EndVertical();
 		GUILayout.EndHorizontal();
 		if (GUILayout.Button("Reset", new GUILayoutOption[0]))
