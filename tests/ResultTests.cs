@@ -31,6 +31,17 @@ public class ResultTests
 	}
 
 	[Fact]
+	public void OnADesktopTheAnimationEventsPressBothStones()
+	{
+		Play.Start("zenBox2D", RuntimePlatform.LinuxPlayer, "tap Cheat", "send Box showEffect", "wait 4");
+		Assert.Contains("Result=\"90%\"", Play.Screen());
+		Play.Then("send Box hideEffect");
+		Assert.False(AppStatus.firstStonePressed || AppStatus.secondStonePressed);
+		string output = Play.Then("tap Name", "type Jan", "tap Paper");
+		Assert.Contains("Animation.Play Box PaperFlip", output);
+	}
+
+	[Fact]
 	public void SharingOpensUrlsWithBothNamesAndTheResult()
 	{
 		Play.Start("zenBox2D", RuntimePlatform.Android, Play.Couple);

@@ -40,8 +40,12 @@ namespace UnityEngine
 			foreach (var routine in coroutines.ToArray())
 				if (routine.Key <= time && coroutines.Remove(routine)) Resume(routine.Value);
 			Call("LateUpdate");
-			GUILayout.Begin();
-			Call("OnGUI");
+			// OnGUI runs for more than one event a frame: an input pass, then the repaint whose labels are kept.
+			for (int pass = 0; pass < 2; pass++)
+			{
+				GUILayout.Begin();
+				Call("OnGUI");
+			}
 			stepping = false;
 		}
 

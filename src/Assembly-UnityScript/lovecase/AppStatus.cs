@@ -153,6 +153,14 @@ public class AppStatus : MonoBehaviour
 	public void Update()
 	{
 		float deltaTime = Time.deltaTime;
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			this.UpdateAndroid();
+		}
+		else if (Application.platform != RuntimePlatform.IPhonePlayer)
+		{
+			this.UpdateStandalone();
+		}
 		if (Input.GetKey(KeyCode.Escape))
 		{
 			Application.Quit();

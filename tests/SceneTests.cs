@@ -1,0 +1,90 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Jobs 11 to 15: intro and animations, the opening box, the camera, particles and the magnet.
+public class SceneTests
+{
+	static void Speeds(float speed)
+	{
+		foreach (AnimationState state in Play.Object("Box").animation) Assert.Equal(speed, state.speed);
+	}
+
+	[Fact]
+	public void TheBoxAnimationsAndARestartThatSkipsTheIntro()
+	{
+		string output = Play.Start("0", RuntimePlatform.Android, "send Box Stop");
+		Assert.Contains("LoadLevelAsync zenBox2D", output);
+		Assert.DoesNotContain("Animation.Play Intro", output);
+		Speeds(0);
+		Play.Then("tap Replay");
+		Speeds(1);
+
+		output = Play.Then("send Box AnimationComplete", "send Box PlaySound click", "tap Help");
+		Play.InOrder(output, "Animation.Play Intro Intro", "AudioSource.Play Box click", "Animation.Play Box PaperShake", "Animation.CrossFade Intro Intro");
+		Assert.DoesNotContain("Animation.Stop Intro", output);
+		Assert.Contains("Animation.Stop Intro", Play.Then("wait 0.1"));
+
+		Play.Then("tap Paper", "tap Name", "type Jan", "tap Paper");
+		output = Play.Then("send Box RestartAnimations");
+		Play.InOrder(output, "LoadLevel 0", "LoadLevelAsync zenBox2D", "Animation.Play Intro Intro");
+		Assert.True(AppStatus.FirstUserInput);
+		Speeds(0);
+	}
+
+	[Fact]
+	public void TheOpeningBoxStartsTheSparksAfterTwoSeconds()
+	{
+		Play.Start("zenBox2D", RuntimePlatform.Android, "tap OpeningBox", "wait 1.5");
+		Light light = Play.Find<Light>("Light");
+		Assert.False(light.enabled);
+		Play.Then("wait 1");
+		Assert.True(light.enabled);
+		Assert.False(Play.Object("OpeningBox").active || Play.Object("LeftModel").active || Play.Object("RightModel").active);
+		Assert.True(Play.Find<ILUParticleSystem>("Sparks").emit);
+	}
+
+	[Fact]
+	public void TheCameraTurnsSmoothlyWithTheAccelerometerWithinItsLimits()
+	{
+		Play.Start("zenBox2D", RuntimePlatform.Android, "tilt 0.3 -0.2");
+		Transform camera = Play.Object("Camera").transform;
+		Assert.InRange(camera.rotation.eulerAngles.x, 1, 3.9f);
+		Play.Then("wait 1");
+		Assert.Equal(4, camera.rotation.eulerAngles.x, 2);
+		Assert.Equal(6, camera.rotation.eulerAngles.z, 2);
+		Play.Then("tilt 3 3", "wait 1");
+		Assert.Equal(315, camera.rotation.eulerAngles.x, 2);
+		Assert.Equal(45, camera.rotation.eulerAngles.z, 2);
+	}
+
+	[Fact]
+	public void AParticleMovesGrowsChangesColourAndEndsWhileSmokeTurnsEmissionOnAndOff()
+	{
+		Play.Start("zenBox2D", RuntimePlatform.Android, Play.Couple);
+		Play.Then("hold Stone1", "hold Stone2", "wait 1");
+		ILUParticleSystem system = Play.Find<ILUParticleSystem>("effect6(Clone)");
+		Assert.True(system.emit);
+		Assert.Equal(11, system.particlesInScene);
+		ILUParticle particle = Array.Find(Play.Particles("effect6(Clone)"), p => p.enabled && p.age > 0.1f && p.age < 0.5f);
+		float height = particle.position.y, size = particle.scale.x;
+		Color colour = ((MeshFilter)particle.GetComponent(typeof(MeshFilter))).mesh.colors[0];
+
+		Play.Then("release Stone2", "wait 0.3");
+		Assert.False(system.emit);
+		Assert.True(particle.position.y > height && particle.scale.x > size);
+		Assert.NotEqual(colour, ((MeshFilter)particle.GetComponent(typeof(MeshFilter))).mesh.colors[0]);
+		Play.Then("wait 2");
+		Assert.False(particle.enabled || particle.gameObject.active);
+	}
+
+	[Fact]
+	public void TheMagnetChangesAndDestroysSparksInItsZones()
+	{
+		Play.Start("zenBox2D", RuntimePlatform.Android, "tap OpeningBox", "wait 4");
+		ILUMagnet magnet = Play.Find<ILUMagnet>("Magnet");
+		ILUParticle[] sparks = Play.Particles("Sparks");
+		Assert.Contains(sparks, p => p.colors == magnet.colors);
+		Assert.Contains(sparks, p => !p.enabled && p.colors != null && p.age < p.maxLife);
+	}
+}
