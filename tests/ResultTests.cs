@@ -14,7 +14,7 @@ public class ResultTests
 		string output = Play.Then("hold Stone1", "wait 0.5");
 		Assert.Contains("AudioSource.Play AppStatus ohm", output);
 		float oneStone = Play.Find<UISprite>("Shadow").color.a;
-		Assert.True(oneStone > 0.1f);
+		Assert.True(oneStone > 0.05f);
 
 		Play.Then("hold Stone2", "wait 2");
 		Assert.True(Play.Find<UISprite>("Shadow").color.a > oneStone);

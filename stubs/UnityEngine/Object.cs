@@ -20,6 +20,7 @@ namespace UnityEngine
 			obj.destroyed = true;
 			if (obj is Component c) { c.gameObject.components.Remove(c); return; }
 			var go = (GameObject)obj;
+			foreach (var part in go.components) part.destroyed = true;
 			foreach (var child in go.transform.children.ToArray()) Destroy(child.gameObject);
 			go.transform.parent = null;
 			Scene.objects.Remove(go);
