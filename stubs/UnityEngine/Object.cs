@@ -41,7 +41,7 @@ namespace UnityEngine
 						foreach (var field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 							field.SetValue(c, Relink(field.GetValue(c), map));
 			foreach (var made in map.Values)
-				if (made is Component c && Scene.stepping && c.gameObject.active) Scene.Wake(c);
+				if (made is Component c) Scene.Wake(c);
 			return copy;
 		}
 
@@ -114,7 +114,7 @@ namespace UnityEngine
 				foreach (var c in components.ToArray())
 				{
 					if (!value) { if (c.awoken && c is Behaviour b && b.enabled) Scene.Invoke(c, "OnDisable", null); }
-					else if (!c.awoken) { if (Scene.stepping) Scene.Wake(c); }
+					else if (!c.awoken) Scene.Wake(c);
 					else if (c is Behaviour b && b.enabled) Scene.Invoke(c, "OnEnable", null);
 				}
 			}
@@ -132,7 +132,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = Attach((Component)Activator.CreateInstance(type));
-			if (Scene.stepping && active && Scene.objects.Contains(this)) Scene.Wake(c);
+			Scene.Wake(c);
 			return c;
 		}
 

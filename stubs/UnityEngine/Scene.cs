@@ -29,7 +29,7 @@ namespace UnityEngine
 		{
 			stepping = true;
 			time += Time.deltaTime;
-			foreach (var c in Live(false)) if (!c.awoken && c.gameObject.active) Wake(c);
+			foreach (var c in Live(false)) Wake(c);
 			Call(null);
 			for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
 			{
@@ -74,9 +74,10 @@ namespace UnityEngine
 			}
 		}
 
+		// Awake and OnEnable, once, during play, for a component on an active object in the scene.
 		internal static void Wake(Component c)
 		{
-			if (c.awoken) return;
+			if (c.awoken || !stepping || !c.gameObject.active || !objects.Contains(c.gameObject)) return;
 			c.awoken = true;
 			Invoke(c, "Awake", null);
 			if (c is Behaviour b && b.enabled) Invoke(c, "OnEnable", null);
