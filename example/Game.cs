@@ -195,7 +195,11 @@ public static class Game
 		Add<FacebookButton>(Make("Facebook"));
 		Add<TwitterButton>(Make("Twitter"));
 		Add<GoToURL>(Make("Web")).url = "http://www.app.example";
-		Add<TargetCamera>(Make("Camera"));
+		GameObject camera = Make("Camera");
+		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(0, 1, -10);
+		Add<Camera>(camera);
+		Add<TargetCamera>(camera);
 
 		PlayOpeningBox opening = Add<PlayOpeningBox>(Make("OpeningBox"));
 		opening.lvikoModel = Make("LeftModel", opening.gameObject);

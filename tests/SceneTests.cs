@@ -56,6 +56,14 @@ public class SceneTests
 		Play.Then("tilt 3 3", "wait 1");
 		Assert.Equal(315, camera.rotation.eulerAngles.x, 2);
 		Assert.Equal(45, camera.rotation.eulerAngles.z, 2);
+
+		// A camera placed turned keeps its turn around y, and starts its tilt from where it stands.
+		var turned = new GameObject("Turned");
+		turned.transform.rotation = Quaternion.Euler(-10, 180, 0);
+		turned.AddComponent(typeof(TargetCamera));
+		Play.Then("tilt 0 0");
+		Assert.Equal(180, turned.transform.rotation.eulerAngles.y, 2);
+		Assert.InRange(turned.transform.rotation.eulerAngles.x, 350, 359.9f);
 	}
 
 	[Fact]
@@ -68,6 +76,8 @@ public class SceneTests
 		Assert.Equal(11, system.particlesInScene);
 		ILUParticle particle = Array.Find(Play.Particles("effect6(Clone)"), p => p.enabled && p.age > 0.1f && p.age < 0.5f);
 		float height = particle.position.y, size = particle.scale.x;
+		Vector3 fromCamera = particle.position - Play.Object("Camera").transform.position;
+		Assert.True(Vector3.Angle(particle.rotation * Vector3.forward, fromCamera) < 1, "the billboard faces the camera");
 		Color colour = ((MeshFilter)particle.GetComponent(typeof(MeshFilter))).mesh.colors[0];
 
 		Play.Then("release Stone2", "wait 0.3");
@@ -76,6 +86,23 @@ public class SceneTests
 		Assert.NotEqual(colour, ((MeshFilter)particle.GetComponent(typeof(MeshFilter))).mesh.colors[0]);
 		Play.Then("wait 2");
 		Assert.False(particle.enabled || particle.gameObject.active);
+	}
+
+	[Fact]
+	public void ALocalSpaceParticleMovesAlongItsTurnedEmitter()
+	{
+		Play.Start("zenBox2D", RuntimePlatform.Android);
+		var emitter = new GameObject("Emitter");
+		emitter.transform.rotation = Quaternion.Euler(0, 0, 90);
+		var system = (ILUParticleSystem)emitter.AddComponent(typeof(ILUParticleSystem));
+		system.simulateInWorldSpace = false;
+		system.localVelocity = new Vector3(0, 1, 0);
+		system.worldVelocity = new Vector3(0, 1, 0);
+		Play.Then("wait 0.5");
+		ILUParticle particle = Array.Find(Play.Particles("Emitter"), p => p.enabled && p.age > 0.1f);
+		Vector3 from = particle.transform.position;
+		Play.Then("wait 0.1");
+		Assert.True(Vector3.Angle(particle.transform.position - from, new Vector3(-1, 1, 0)) < 1);
 	}
 
 	[Fact]

@@ -25,9 +25,9 @@ public class TargetCamera : MonoBehaviour
 	{
 		_transform = transform;
 		
-		_rotationX = _transform.rotation.x;
-		_rotationY = _transform.rotation.y;
-		_rotationZ = _transform.rotation.z;
+		_rotationX = Mathf.DeltaAngle(0, _transform.rotation.eulerAngles.x);
+		_rotationY = Mathf.DeltaAngle(0, _transform.rotation.eulerAngles.y);
+		_rotationZ = Mathf.DeltaAngle(0, _transform.rotation.eulerAngles.z);
 		
 		_setupRotation = new Vector3(0, 0, 0);
 	}

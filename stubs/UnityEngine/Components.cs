@@ -82,8 +82,15 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		// Null, as outside rendering.
-		public static Camera current { get { return null; } }
+		// The first enabled camera on an active object tagged "MainCamera".
+		public static Camera main
+		{
+			get
+			{
+				GameObject go = Scene.objects.Find(o => o.active && o.tag == "MainCamera" && o.GetComponent(typeof(Camera)) is Camera c && c.enabled);
+				return go == null ? null : (Camera)go.GetComponent(typeof(Camera));
+			}
+		}
 	}
 
 	public class Material : Object { }

@@ -120,6 +120,8 @@ namespace UnityEngine
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+		// The shortest turn from current to target, -180 to 180 degrees.
+		public static float DeltaAngle(float current, float target) { return ((target - current) % 360 + 540) % 360 - 180; }
 	}
 
 	public static class Random

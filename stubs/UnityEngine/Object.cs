@@ -90,6 +90,7 @@ namespace UnityEngine
 		readonly Transform _transform;
 		bool _active = true;
 		public int layer;
+		public string tag = "Untagged";
 
 		public GameObject(string name) : this(name, false) { }
 
@@ -216,5 +217,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
+		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 	}
 }

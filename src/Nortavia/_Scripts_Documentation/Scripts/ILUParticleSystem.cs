@@ -93,7 +93,7 @@ public class ILUParticleSystem : MonoBehaviour {
 
     public virtual void LateUpdate() {
         this._elapsedTime += Time.deltaTime;
-        if (Camera.current != null) this._cameraPosition = Camera.current.transform.position;
+        if (Camera.main != null) this._cameraPosition = Camera.main.transform.position;
         this.resizeParticleArray();
         this.updateParticles();
     }
@@ -189,7 +189,9 @@ public class ILUParticleSystem : MonoBehaviour {
                 if (this.rndVelocity.z == 0) rndVz = 0;
                 else rndVz = -this.rndVelocity.z + this.rndVelocity.z * (Random.value * 2.0f);
                 particle.worldVelocity = this.worldVelocity;
-                particle.velocity = this._transform.TransformDirection(new Vector3(this.localVelocity.x + rndVx, this.localVelocity.y + rndVy, this.localVelocity.z + rndVz));
+                if (!this.simulateInWorldSpace) particle.worldVelocity = this._transform.InverseTransformDirection(this.worldVelocity);
+                particle.velocity = new Vector3(this.localVelocity.x + rndVx, this.localVelocity.y + rndVy, this.localVelocity.z + rndVz);
+                if (this.simulateInWorldSpace) particle.velocity = this._transform.TransformDirection(particle.velocity);
                 particle.sizeGrow = this.sizeGrow;
                 particle.maxParticleSize = this.maxParticleSize;
                 if (this.rndRotation) particle.billboardRotation = Random.rotation;
