@@ -87,8 +87,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				GameObject go = Scene.objects.Find(o => o.active && o.tag == "MainCamera" && o.GetComponent(typeof(Camera)) is Camera c && c.enabled);
-				return go == null ? null : (Camera)go.GetComponent(typeof(Camera));
+				foreach (GameObject go in Scene.objects)
+					if (go.active && go.tag == "MainCamera" && go.GetComponent(typeof(Camera)) is Camera c && c.enabled) return c;
+				return null;
 			}
 		}
 	}

@@ -189,9 +189,9 @@ public class ILUParticleSystem : MonoBehaviour {
                 if (this.rndVelocity.z == 0) rndVz = 0;
                 else rndVz = -this.rndVelocity.z + this.rndVelocity.z * (Random.value * 2.0f);
                 particle.worldVelocity = this.worldVelocity;
-                if (!this.simulateInWorldSpace) particle.worldVelocity = this._transform.InverseTransformDirection(this.worldVelocity);
                 particle.velocity = new Vector3(this.localVelocity.x + rndVx, this.localVelocity.y + rndVy, this.localVelocity.z + rndVz);
                 if (this.simulateInWorldSpace) particle.velocity = this._transform.TransformDirection(particle.velocity);
+                else particle.worldVelocity = this._transform.InverseTransformDirection(this.worldVelocity);
                 particle.sizeGrow = this.sizeGrow;
                 particle.maxParticleSize = this.maxParticleSize;
                 if (this.rndRotation) particle.billboardRotation = Random.rotation;
