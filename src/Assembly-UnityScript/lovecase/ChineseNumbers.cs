@@ -8,7 +8,7 @@ public class ChineseNumbers : ScriptableObject
 	public static string specialLetters = "áäčďéěíĺľňóôöŕšťúůüýřžÁÄČĎÉĚÍĹĽŇÓÔÖŔŠŤÚŮÜÝŘŽ";
 
 	[NonSerialized]
-	public static string normallLetters = "aacdeeillnooorstuuuyrzAACDEEILLNOOORSTUUUYRZ";
+	public static string normalLetters = "aacdeeillnooorstuuuyrzAACDEEILLNOOORSTUUUYRZ";
 
 	[NonSerialized]
 	public static UnityScript.Lang.Array compatibilityArray = new UnityScript.Lang.Array(new object[]
@@ -138,9 +138,9 @@ public class ChineseNumbers : ScriptableObject
 			}
 			else
 			{
-				float num = Mathf.Abs(ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromString(aName)) + ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromString(bName)));
-				float num2 = Mathf.Abs(ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromDate(aDate)) + ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromDate(bDate)));
-				result = Mathf.Clamp(Mathf.Clamp((num + num2) / 2f, 0f, 2f) / 2f, 0.15f, 0.95f);
+				float nameMatch = Mathf.Abs(ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromString(aName)) + ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromString(bName)));
+				float dateMatch = Mathf.Abs(ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromDate(aDate)) + ChineseNumbers.GetPercentChinese(ChineseNumbers.GetNumberFromDate(bDate)));
+				result = Mathf.Clamp(Mathf.Clamp((nameMatch + dateMatch) / 2f, 0f, 2f) / 2f, 0.15f, 0.95f);
 			}
 		}
 		return result;
@@ -161,17 +161,16 @@ public class ChineseNumbers : ScriptableObject
 			}
 			else
 			{
-				float num = Mathf.Max(ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromString(aName), (uint)ChineseNumbers.GetNumberFromString(bName)), ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromString(bName), (uint)ChineseNumbers.GetNumberFromString(aName)));
-				float num2 = Mathf.Max(ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromDate(aDate), (uint)ChineseNumbers.GetNumberFromDate(bDate)), ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromDate(bDate), (uint)ChineseNumbers.GetNumberFromDate(aDate)));
+				float nameMatch = Mathf.Max(ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromString(aName), (uint)ChineseNumbers.GetNumberFromString(bName)), ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromString(bName), (uint)ChineseNumbers.GetNumberFromString(aName)));
+				float dateMatch = Mathf.Max(ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromDate(aDate), (uint)ChineseNumbers.GetNumberFromDate(bDate)), ChineseNumbers.GetPercentEuropean((uint)ChineseNumbers.GetNumberFromDate(bDate), (uint)ChineseNumbers.GetNumberFromDate(aDate)));
 				if (aDate != string.Empty)
 				{
 					if (bDate != string.Empty)
 					{
-						result = Mathf.Round((num + num2) / 2f * 100f) / 100f;
-						return result;
+						return Mathf.Round((nameMatch + dateMatch) / 2f * 100f) / 100f;
 					}
 				}
-				result = Mathf.Round(num * 100f) / 100f;
+				result = Mathf.Round(nameMatch * 100f) / 100f;
 			}
 		}
 		return result;
@@ -179,10 +178,10 @@ public class ChineseNumbers : ScriptableObject
 
 	public static int GetNumberFromDate(string value)
 	{
-		return ChineseNumbers.CountFinalNumber(ChineseNumbers.FilterString(value));
+		return ChineseNumbers.CountFinalNumber(ChineseNumbers.SumDigits(value));
 	}
 
-	private static int FilterString(string value)
+	private static int SumDigits(string value)
 	{
 		int result;
 		if (value == null)
@@ -197,72 +196,69 @@ public class ChineseNumbers : ScriptableObject
 			}
 			else
 			{
-				uint length = (uint)value.Length;
-				uint num = 0u;
-				string text = null;
-				int num2 = 0;
-				num = 0u;
-				while ((ulong)num < (ulong)length)
+				int length = value.Length;
+				int index = 0;
+				int sum = 0;
+				while (index < length)
 				{
-					text = value[(int)num].ToString().ToLower();
-					string text2 = text;
-					if (text2 == "0")
+					string text = value[index].ToString().ToLower();
+					if (text == "0")
 					{
-						num2 += 0;
+						sum += 0;
 					}
 					else
 					{
-						if (text2 == "1")
+						if (text == "1")
 						{
-							num2++;
+							sum++;
 						}
 						else
 						{
-							if (text2 == "2")
+							if (text == "2")
 							{
-								num2 += 2;
+								sum += 2;
 							}
 							else
 							{
-								if (text2 == "3")
+								if (text == "3")
 								{
-									num2 += 3;
+									sum += 3;
 								}
 								else
 								{
-									if (text2 == "4")
+									if (text == "4")
 									{
-										num2 += 4;
+										sum += 4;
 									}
 									else
 									{
-										if (text2 == "5")
+										if (text == "5")
 										{
-											num2 += 5;
+											sum += 5;
 										}
 										else
 										{
-											if (text2 == "6")
+											if (text == "6")
 											{
-												num2 += 6;
+												sum += 6;
 											}
 											else
 											{
-												if (text2 == "7")
+												if (text == "7")
 												{
-													num2 += 7;
+													sum += 7;
 												}
 												else
 												{
-													if (text2 == "8")
+													if (text == "8")
 													{
-														num2 += 8;
+														sum += 8;
 													}
 													else
 													{
-														if (text2 == "9")
+														if (text == "9")
 														{
-															num2 += 9;
+															sum += 9;
 														}
 													}
 												}
@@ -273,9 +269,9 @@ public class ChineseNumbers : ScriptableObject
 							}
 						}
 					}
-					num += 1u;
+					index++;
 				}
-				result = num2;
+				result = sum;
 			}
 		}
 		return result;
@@ -283,187 +279,183 @@ public class ChineseNumbers : ScriptableObject
 
 	public static int GetNumberFromString(string value)
 	{
-		int num = 0;
 		int result;
 		if (value == null)
 		{
-			result = (int)num;
+			result = 0;
 		}
 		else
 		{
 			if (value.Length == 0)
 			{
-				result = (int)num;
+				result = 0;
 			}
 			else
 			{
-				uint length = (uint)value.Length;
-				uint num2 = 0u;
-				int num3 = 0;
-				string text = null;
-				num2 = 0u;
-				while ((ulong)num2 < (ulong)length)
+				int length = value.Length;
+				int index = 0;
+				int sum = 0;
+				while (index < length)
 				{
-					text = value[(int)num2].ToString().ToLower();
-					int num4 = ChineseNumbers.specialLetters.IndexOf(text);
-					if (num4 != -1)
+					string text = value[index].ToString().ToLower();
+					int special = ChineseNumbers.specialLetters.IndexOf(text);
+					if (special != -1)
 					{
-						text = ChineseNumbers.normallLetters[num4].ToString();
+						text = ChineseNumbers.normalLetters[special].ToString();
 					}
-					string text2 = text;
-					if (text2 == "a")
+					if (text == "a")
 					{
-						num3++;
+						sum++;
 					}
 					else
 					{
-						if (text2 == "j")
+						if (text == "j")
 						{
-							num3++;
+							sum++;
 						}
 						else
 						{
-							if (text2 == "s")
+							if (text == "s")
 							{
-								num3++;
+								sum++;
 							}
 							else
 							{
-								if (text2 == "b")
+								if (text == "b")
 								{
-									num3 += 2;
+									sum += 2;
 								}
 								else
 								{
-									if (text2 == "k")
+									if (text == "k")
 									{
-										num3 += 2;
+										sum += 2;
 									}
 									else
 									{
-										if (text2 == "t")
+										if (text == "t")
 										{
-											num3 += 2;
+											sum += 2;
 										}
 										else
 										{
-											if (text2 == "c")
+											if (text == "c")
 											{
-												num3 += 3;
+												sum += 3;
 											}
 											else
 											{
-												if (text2 == "l")
+												if (text == "l")
 												{
-													num3 += 3;
+													sum += 3;
 												}
 												else
 												{
-													if (text2 == "u")
+													if (text == "u")
 													{
-														num3 += 3;
+														sum += 3;
 													}
 													else
 													{
-														if (text2 == "d")
+														if (text == "d")
 														{
-															num3 += 4;
+															sum += 4;
 														}
 														else
 														{
-															if (text2 == "m")
+															if (text == "m")
 															{
-																num3 += 4;
+																sum += 4;
 															}
 															else
 															{
-																if (text2 == "v")
+																if (text == "v")
 																{
-																	num3 += 4;
+																	sum += 4;
 																}
 																else
 																{
-																	if (text2 == "e")
+																	if (text == "e")
 																	{
-																		num3 += 5;
+																		sum += 5;
 																	}
 																	else
 																	{
-																		if (text2 == "n")
+																		if (text == "n")
 																		{
-																			num3 += 5;
+																			sum += 5;
 																		}
 																		else
 																		{
-																			if (text2 == "w")
+																			if (text == "w")
 																			{
-																				num3 += 5;
+																				sum += 5;
 																			}
 																			else
 																			{
-																				if (text2 == "f")
+																				if (text == "f")
 																				{
-																					num3 += 6;
+																					sum += 6;
 																				}
 																				else
 																				{
-																					if (text2 == "o")
+																					if (text == "o")
 																					{
-																						num3 += 6;
+																						sum += 6;
 																					}
 																					else
 																					{
-																						if (text2 == "x")
+																						if (text == "x")
 																						{
-																							num3 += 6;
+																							sum += 6;
 																						}
 																						else
 																						{
-																							if (text2 == "g")
+																							if (text == "g")
 																							{
-																								num3 += 7;
+																								sum += 7;
 																							}
 																							else
 																							{
-																								if (text2 == "p")
+																								if (text == "p")
 																								{
-																									num3 += 7;
+																									sum += 7;
 																								}
 																								else
 																								{
-																									if (text2 == "y")
+																									if (text == "y")
 																									{
-																										num3 += 7;
+																										sum += 7;
 																									}
 																									else
 																									{
-																										if (text2 == "h")
+																										if (text == "h")
 																										{
-																											num3 += 8;
+																											sum += 8;
 																										}
 																										else
 																										{
-																											if (text2 == "q")
+																											if (text == "q")
 																											{
-																												num3 += 8;
+																												sum += 8;
 																											}
 																											else
 																											{
-																												if (text2 == "z")
+																												if (text == "z")
 																												{
-																													num3 += 8;
+																													sum += 8;
 																												}
 																												else
 																												{
-																													if (text2 == "i")
+																													if (text == "i")
 																													{
-																														num3 += 9;
+																														sum += 9;
 																													}
 																													else
 																													{
-																														if (text2 == "r")
+																														if (text == "r")
 																														{
-																															num3 += 9;
+																															sum += 9;
 																														}
 																													}
 																												}
@@ -490,9 +482,9 @@ public class ChineseNumbers : ScriptableObject
 							}
 						}
 					}
-					num2 += 1u;
+					index++;
 				}
-				result = ChineseNumbers.CountFinalNumber(num3);
+				result = ChineseNumbers.CountFinalNumber(sum);
 			}
 		}
 		return result;
@@ -517,62 +509,61 @@ public class ChineseNumbers : ScriptableObject
 	private static float GetPercentChinese(int value)
 	{
 		float result = 0f;
-		int num = value;
-		if (num == 0)
+		if (value == 0)
 		{
 			result = 0f;
 		}
 		else
 		{
-			if (num == 1)
+			if (value == 1)
 			{
 				result = 0.1f;
 			}
 			else
 			{
-				if (num == 2)
+				if (value == 2)
 				{
 					result = 0.4f;
 				}
 				else
 				{
-					if (num == 3)
+					if (value == 3)
 					{
 						result = 0.7f;
 					}
 					else
 					{
-						if (num == 7)
+						if (value == 7)
 						{
 							result = 1f;
 						}
 						else
 						{
-							if (num == 8)
+							if (value == 8)
 							{
 								result = 0.8f;
 							}
 							else
 							{
-								if (num == 9)
+								if (value == 9)
 								{
 									result = 0.9f;
 								}
 								else
 								{
-									if (num == 4)
+									if (value == 4)
 									{
 										result = -0.3f;
 									}
 									else
 									{
-										if (num == 5)
+										if (value == 5)
 										{
 											result = -0.1f;
 										}
 										else
 										{
-											if (num == 6)
+											if (value == 6)
 											{
 												result = -0.2f;
 											}
@@ -590,19 +581,16 @@ public class ChineseNumbers : ScriptableObject
 
 	private static float GetPercentEuropean(uint valueA, uint valueB)
 	{
-		valueA = (uint)Mathf.Clamp((float)valueA, 0f, 8f);
-		valueB = (uint)Mathf.Clamp((float)valueB, 0f, 8f);
-		float result;
+		valueA = (uint)Mathf.Clamp(valueA, 0f, 8f);
+		valueB = (uint)Mathf.Clamp(valueB, 0f, 8f);
 		if (ChineseNumbers.compatibilityArray != null)
 		{
 			UnityScript.Lang.Array array = ChineseNumbers.compatibilityArray[(int)valueA] as UnityScript.Lang.Array;
 			if (array != null)
 			{
-				result = (float)array[(int)valueB];
-				return result;
+				return (float)array[(int)valueB];
 			}
 		}
-		result = 0.5f;
-		return result;
+		return 0.5f;
 	}
 }
