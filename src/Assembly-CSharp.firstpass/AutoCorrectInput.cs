@@ -133,7 +133,7 @@ public class AutoCorrectInput : MonoBehaviour
 	}
 	public void UpdateLabel()
 	{
-		if(maxChars > 0 && mText.Length > maxChars) mText = mText.Substring(0, maxChars) as string;
+		if(maxChars > 0 && mText.Length > maxChars) mText = mText.Substring(0, maxChars);
 
 		AutoCorrect();
 
@@ -235,14 +235,10 @@ public class AutoCorrectInput : MonoBehaviour
 		if(value == null) return string.Empty;
 		if(value.Length == 0) return string.Empty;
 	
-		uint len = (uint)value.Length;
-		uint n = 0;
-		string P = null;
 		string result = string.Empty;
-		for(n = (uint)0; n < len; n++)
+		for(int n = 0; n < value.Length; n++)
 		{
-			P = value[(int)n].ToString().ToLower();
-			switch(P)
+			switch(value[n].ToString().ToLower())
 			{
 				case "0": result += "0"; break;
 				case "1": result += "1"; break;

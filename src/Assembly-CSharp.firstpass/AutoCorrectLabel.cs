@@ -98,14 +98,10 @@ public class AutoCorrectLabel : MonoBehaviour
 		if(value == null) return string.Empty;
 		if(value.Length == 0) return string.Empty;
 		
-		uint len = (uint)value.Length;
-		uint n = 0;
-		string P = null;
 		string result = string.Empty;
-		for(n = (uint)0; n < len; n++)
+		for(int n = 0; n < value.Length; n++)
 		{
-			P = value[(int)n].ToString().ToLower();
-			switch(P)
+			switch(value[n].ToString().ToLower())
 			{
 			case "0": result += "0"; break;
 			case "1": result += "1"; break;
