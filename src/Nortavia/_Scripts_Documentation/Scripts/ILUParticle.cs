@@ -130,10 +130,10 @@ public class ILUParticle : MonoBehaviour {
         if (this._lastScale != this.scale) {
             this._lastScale = this.scale;
             this._mesh.vertices = new Vector3[] {
-                new Vector3((float)(this.scale.x * this._scaleFactor), (float)(this.scale.y * this._scaleFactor), (float)0),
-                new Vector3((float)(this.scale.x * this._scaleFactor), (float)((-this.scale.y) * this._scaleFactor), (float)0),
-                new Vector3((float)((-this.scale.x) * this._scaleFactor), (float)(this.scale.y * this._scaleFactor), (float)0),
-                new Vector3((float)((-this.scale.x) * this._scaleFactor), (float)((-this.scale.y) * this._scaleFactor), (float)0)
+                new Vector3(this.scale.x * this._scaleFactor, this.scale.y * this._scaleFactor, 0),
+                new Vector3(this.scale.x * this._scaleFactor, -this.scale.y * this._scaleFactor, 0),
+                new Vector3(-this.scale.x * this._scaleFactor, this.scale.y * this._scaleFactor, 0),
+                new Vector3(-this.scale.x * this._scaleFactor, -this.scale.y * this._scaleFactor, 0)
             };
             this._meshFilter.sharedMesh = this._mesh;
         }
@@ -145,10 +145,10 @@ public class ILUParticle : MonoBehaviour {
                 if (this.colors.Length == 1) color0 = this.colors[0];
                 else {
                     float max = this.colors.Length - 1;
-                    float l1 = (float)(Mathf.Clamp(Mathf.Floor(max * lerp), 0, max));
-                    float l2 = (float)(Mathf.Clamp(Mathf.Ceil(max * lerp), 0, max));
-                    Color t1 = this.colors[(int)(l1)];
-                    Color t2 = this.colors[(int)(l2)];
+                    float l1 = Mathf.Clamp(Mathf.Floor(max * lerp), 0, max);
+                    float l2 = Mathf.Clamp(Mathf.Ceil(max * lerp), 0, max);
+                    Color t1 = this.colors[(int)l1];
+                    Color t2 = this.colors[(int)l2];
                     color0 = Color.Lerp(t1, t2, ((-(l1 / max)) + lerp) * max);
                 }
                 this._mesh.colors = new Color[] { color0, color0, color0, color0 };
@@ -161,10 +161,10 @@ public class ILUParticle : MonoBehaviour {
         if (this._lastUVW != this.UVW) {
             this._lastUVW = this.UVW;
             this._mesh.uv = new Vector2[] {
-                new Vector2((float)(0 * this.UVW.z + this.UVW.x), (float)(1f * this.UVW.z + this.UVW.y)),
-                new Vector2((float)(0 * this.UVW.z + this.UVW.x), (float)(0 * this.UVW.z + this.UVW.y)),
-                new Vector2((float)(1.0f * this.UVW.z + this.UVW.x), (float)(1.0f * this.UVW.z + this.UVW.y)),
-                new Vector2((float)(1.0f * this.UVW.z + this.UVW.x), (float)(0 * this.UVW.z + this.UVW.y))
+                new Vector2(0 * this.UVW.z + this.UVW.x, 1f * this.UVW.z + this.UVW.y),
+                new Vector2(0 * this.UVW.z + this.UVW.x, 0 * this.UVW.z + this.UVW.y),
+                new Vector2(1.0f * this.UVW.z + this.UVW.x, 1.0f * this.UVW.z + this.UVW.y),
+                new Vector2(1.0f * this.UVW.z + this.UVW.x, 0 * this.UVW.z + this.UVW.y)
             };
             this._meshFilter.sharedMesh = this._mesh;
         }
@@ -189,7 +189,7 @@ public class ILUParticle : MonoBehaviour {
         else this._transform.position = this.position;
         if (this._sphereCollider != null) {
             this._sphereCollider.enabled = this._sphereColliderEnabled;
-            this._sphereCollider.radius = Mathf.Max((float)(this.scale.x * this._scaleFactor), (float)(this.scale.y * this._scaleFactor));
+            this._sphereCollider.radius = Mathf.Max(this.scale.x * this._scaleFactor, this.scale.y * this._scaleFactor);
         }
         if (this._rigidbody != null) this._rigidbody.isKinematic = this._rigidbodyIsKinematic;
     }
@@ -240,16 +240,16 @@ public class ILUParticle : MonoBehaviour {
         if (this.colors != null && this.colors.Length != 0) color0 = this.colors[0];
         Mesh mesh = new Mesh();
         mesh.vertices = new Vector3[] {
-            new Vector3((float)(this.scale.x * this._scaleFactor), (float)(this.scale.y * this._scaleFactor), (float)0),
-            new Vector3((float)(this.scale.x * this._scaleFactor), (float)((-this.scale.y) * this._scaleFactor), (float)0),
-            new Vector3((float)((-this.scale.x) * this._scaleFactor), (float)(this.scale.y * this._scaleFactor), (float)0),
-            new Vector3((float)((-this.scale.x) * this._scaleFactor), (float)((-this.scale.y) * this._scaleFactor), (float)0)
+            new Vector3(this.scale.x * this._scaleFactor, this.scale.y * this._scaleFactor, 0),
+            new Vector3(this.scale.x * this._scaleFactor, -this.scale.y * this._scaleFactor, 0),
+            new Vector3(-this.scale.x * this._scaleFactor, this.scale.y * this._scaleFactor, 0),
+            new Vector3(-this.scale.x * this._scaleFactor, -this.scale.y * this._scaleFactor, 0)
         };
         mesh.uv = new Vector2[] {
-            new Vector2((float)0, (float)1f),
-            new Vector2((float)0, (float)0),
-            new Vector2((float)1.0f, (float)1.0f),
-            new Vector2((float)1.0f, (float)0)
+            new Vector2(0, 1f),
+            new Vector2(0, 0),
+            new Vector2(1.0f, 1.0f),
+            new Vector2(1.0f, 0)
         };
         mesh.triangles = new int[] {
             0,

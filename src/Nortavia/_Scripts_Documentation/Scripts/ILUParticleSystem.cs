@@ -101,7 +101,7 @@ public class ILUParticleSystem : MonoBehaviour {
     protected virtual void resizeParticleArray() {
         float middleLife = (this.minLife + this.maxLife) / 2;
         float middleEmission = (this.minEmission + this.maxEmission) / 2f;
-        uint newSize = (uint)(Mathf.Round(middleLife * middleEmission));
+        uint newSize = (uint)Mathf.Round(middleLife * middleEmission);
         // Don't resize if it's the same
         if (this._totalParticles == newSize) return;
         this._totalParticles = newSize;
@@ -133,7 +133,7 @@ public class ILUParticleSystem : MonoBehaviour {
                         // Destroy all unused particles
                         particle = this._particles[i];
                         if (particle == null) continue;
-                        if (particle.enabled == true) particle.autoDestroy = true;
+                        if (particle.enabled) particle.autoDestroy = true;
                         else Destroy(particle.gameObject);
                     }
                 }
@@ -161,13 +161,12 @@ public class ILUParticleSystem : MonoBehaviour {
         uint i;
         ILUParticle particle = null;
         uint length = (uint)this._particles.Length;
-        uint projection = (uint)this.particleProjection;
         float deltaTime = Time.deltaTime;
         for (i = 0; i < length; i++) {
             particle = this._particles[i];
             if (particle == null) continue;
-            if (particle.enabled) this.rotateParticle((int)projection, particle, deltaTime);
-            else if (particle.enabled == false && this.emit) {
+            if (particle.enabled) this.rotateParticle(this.particleProjection, particle, deltaTime);
+            else if (this.emit) {
                 if (this._elapsedTime >= (1.0f / Random.Range(this.minEmission, this.maxEmission))) this._elapsedTime = 0;
                 else continue;
                 particle.material = this.material;
@@ -197,7 +196,7 @@ public class ILUParticleSystem : MonoBehaviour {
                 if (this.rndRotation) particle.billboardRotation = Random.rotation;
                 else particle.billboardRotation = Quaternion.identity;
                 particle.angularVelocity = new Vector3(this.angularVelocity + rndAngularVelocityValue, this.angularVelocity + rndAngularVelocityValue, this.angularVelocity + rndAngularVelocityValue);
-                this.rotateParticle((int)projection, particle, deltaTime);
+                this.rotateParticle(this.particleProjection, particle, deltaTime);
                 if (this.colors != null) particle.colors = this.colors;
                 float life = Random.Range(this.minLife, this.maxLife);
                 float size = Random.Range(this.minSize, this.maxSize);
