@@ -101,7 +101,6 @@ public class AppStatus : MonoBehaviour
 
 	public static string getShareURL()
 	{
-		string text = null;
 		string result;
 		if (AppStatus.FirstUserData == null || AppStatus.SecondUserData == null)
 		{
@@ -109,16 +108,14 @@ public class AppStatus : MonoBehaviour
 		}
 		else
 		{
-			float num = Mathf.Round(AppStatus.LoveResult * 100f);
-			text = AppStatus.URL + "/?" + AppStatus.FIRST_NAME + AppStatus.FirstUserData.userName + "&" + AppStatus.SECOND_NAME + AppStatus.SecondUserData.userName + "&" + AppStatus.LOVE_RESULT + num.ToString();
-			result = WWW.EscapeURL(text);
+			float percent = Mathf.Round(AppStatus.LoveResult * 100f);
+			result = WWW.EscapeURL(AppStatus.URL + "/?" + AppStatus.FIRST_NAME + AppStatus.FirstUserData.userName + "&" + AppStatus.SECOND_NAME + AppStatus.SecondUserData.userName + "&" + AppStatus.LOVE_RESULT + percent.ToString());
 		}
 		return result;
 	}
 
 	public static string getShareMessage()
 	{
-		string text = null;
 		string result;
 		if (AppStatus.FirstUserData == null || AppStatus.SecondUserData == null)
 		{
@@ -126,9 +123,8 @@ public class AppStatus : MonoBehaviour
 		}
 		else
 		{
-			float num = Mathf.Round(AppStatus.LoveResult * 100f);
-			text = AppStatus.FirstUserData.userName + " " + Language.Get("MATCH_AND") + " " + AppStatus.SecondUserData.userName + " " + AppStatus.THEY_MATCH + " " + num.ToString() + "%";
-			result = WWW.EscapeURL(text);
+			float percent = Mathf.Round(AppStatus.LoveResult * 100f);
+			result = WWW.EscapeURL(AppStatus.FirstUserData.userName + " " + Language.Get("MATCH_AND") + " " + AppStatus.SecondUserData.userName + " " + AppStatus.THEY_MATCH + " " + percent.ToString() + "%");
 		}
 		return result;
 	}
@@ -241,8 +237,8 @@ public class AppStatus : MonoBehaviour
 						this.pressedElapsedTime = 0f;
 						if (this.LoveResultLabel != null)
 						{
-							float num = AppStatus.LoveResult * 100f;
-							this.LoveResultLabel.text = num.ToString("G7") + "%";
+							float percent = AppStatus.LoveResult * 100f;
+							this.LoveResultLabel.text = percent.ToString("G7") + "%";
 							this.LoveResultLabel.Commit();
 						}
 						if (this.BoxAnimation != null)
@@ -256,9 +252,9 @@ public class AppStatus : MonoBehaviour
 						if (this.loveResult != null)
 						{
 							this.loveResult.Play("ResultLove");
-							foreach (AnimationState animationState2 in this.loveResult)
+							foreach (AnimationState animationState in this.loveResult)
 							{
-								animationState2.speed = 1f;
+								animationState.speed = 1f;
 							}
 						}
 					}
@@ -307,56 +303,56 @@ public class AppStatus : MonoBehaviour
 			UnityEngine.Object.Destroy(this.currentEffect.gameObject);
 		}
 		EffectController effect = null;
-		float num = Mathf.Round(AppStatus.LoveResult * 10f) / 10f;
-		if (num == 0.1f)
+		float rounded = Mathf.Round(AppStatus.LoveResult * 10f) / 10f;
+		if (rounded == 0.1f)
 		{
 			effect = this.getEffect(this.effect1);
 		}
 		else
 		{
-			if (num == 0.2f)
+			if (rounded == 0.2f)
 			{
 				effect = this.getEffect(this.effect2);
 			}
 			else
 			{
-				if (num == 0.3f)
+				if (rounded == 0.3f)
 				{
 					effect = this.getEffect(this.effect3);
 				}
 				else
 				{
-					if (num == 0.4f)
+					if (rounded == 0.4f)
 					{
 						effect = this.getEffect(this.effect4);
 					}
 					else
 					{
-						if (num == 0.5f)
+						if (rounded == 0.5f)
 						{
 							effect = this.getEffect(this.effect5);
 						}
 						else
 						{
-							if (num == 0.6f)
+							if (rounded == 0.6f)
 							{
 								effect = this.getEffect(this.effect6);
 							}
 							else
 							{
-								if (num == 0.7f)
+								if (rounded == 0.7f)
 								{
 									effect = this.getEffect(this.effect7);
 								}
 								else
 								{
-									if (num == 0.8f)
+									if (rounded == 0.8f)
 									{
 										effect = this.getEffect(this.effect8);
 									}
 									else
 									{
-										if (num == 0.9f)
+										if (rounded == 0.9f)
 										{
 											effect = this.getEffect(this.effect9);
 										}
@@ -375,7 +371,7 @@ public class AppStatus : MonoBehaviour
 		if (effect != null)
 		{
 			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(effect.gameObject, Vector3.zero, Quaternion.identity);
-			this.currentEffect = (gameObject.GetComponent(typeof(EffectController)) as EffectController);
+			this.currentEffect = gameObject.GetComponent(typeof(EffectController)) as EffectController;
 			if (this.currentEffect != null)
 			{
 				this.currentEffect.loveResult = AppStatus.LoveResult;
