@@ -148,8 +148,6 @@ namespace UnityEngine
 		public static void DrawWireSphere(Vector3 center, float radius) { }
 	}
 
-	public class GUILayoutOption { }
-
 	public static class GUILayout
 	{
 		// Host: text typed into the n-th TextField (from 1), the label of the Button clicked, the labels drawn in the last OnGUI.
@@ -164,20 +162,20 @@ namespace UnityEngine
 			labels.Clear();
 		}
 
-		public static void BeginHorizontal(params GUILayoutOption[] options) { }
+		public static void BeginHorizontal() { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
+		public static void BeginVertical() { }
 		public static void EndVertical() { }
 		public static void Space(float pixels) { }
 
-		public static void Label(string text, params GUILayoutOption[] options) { labels.Add(text); }
+		public static void Label(string text) { labels.Add(text); }
 
-		public static string TextField(string text, params GUILayoutOption[] options)
+		public static string TextField(string text)
 		{
 			return typed.Remove(++fields, out string input) ? input : text;
 		}
 
-		public static bool Button(string text, params GUILayoutOption[] options)
+		public static bool Button(string text)
 		{
 			if (clicked != text) return false;
 			clicked = null;

@@ -21,31 +21,31 @@ public class LoveTest : MonoBehaviour
 
 	public void OnGUI()
 	{
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
 		GUILayout.Space(100f);
-		GUILayout.BeginVertical(new GUILayoutOption[0]);
+		GUILayout.BeginVertical();
 		GUILayout.Space(10f);
-		GUILayout.Label("Name and Surname:", new GUILayoutOption[0]);
+		GUILayout.Label("Name and Surname:");
 		GUILayout.Space(10f);
-		this.firstName = GUILayout.TextField(this.firstName, new GUILayoutOption[0]);
+		this.firstName = GUILayout.TextField(this.firstName);
 		GUILayout.Space(10f);
-		this.secondName = GUILayout.TextField(this.secondName, new GUILayoutOption[0]);
+		this.secondName = GUILayout.TextField(this.secondName);
 		GUILayout.Space(10f);
-		GUILayout.Label("Date of Birth:", new GUILayoutOption[0]);
+		GUILayout.Label("Date of Birth:");
 		GUILayout.Space(10f);
-		this.firstDate = GUILayout.TextField(this.firstDate, new GUILayoutOption[0]);
+		this.firstDate = GUILayout.TextField(this.firstDate);
 		GUILayout.Space(10f);
-		this.secondDate = GUILayout.TextField(this.secondDate, new GUILayoutOption[0]);
+		this.secondDate = GUILayout.TextField(this.secondDate);
 		GUILayout.Space(10f);
-		float num = ChineseNumbers.GetChineseCompatibility(this.firstName, this.secondName, this.firstDate, this.secondDate) * 100f;
-		GUILayout.Label("chinese result: " + num.ToString("G7") + "%", new GUILayoutOption[0]);
-		float num2 = ChineseNumbers.GetEUCompatibility(this.firstName, this.secondName, this.firstDate, this.secondDate) * 100f;
-		GUILayout.Label("european result: " + num2.ToString("G7") + "%", new GUILayoutOption[0]);
+		float chinesePercent = ChineseNumbers.GetChineseCompatibility(this.firstName, this.secondName, this.firstDate, this.secondDate) * 100f;
+		GUILayout.Label("chinese result: " + chinesePercent.ToString("G7") + "%");
+		float europeanPercent = ChineseNumbers.GetEUCompatibility(this.firstName, this.secondName, this.firstDate, this.secondDate) * 100f;
+		GUILayout.Label("european result: " + europeanPercent.ToString("G7") + "%");
 		GUILayout.EndVertical();
 		GUILayout.EndHorizontal();
-		if (GUILayout.Button("Reset", new GUILayoutOption[0]))
+		if (GUILayout.Button("Reset"))
 		{
-			this.firstName = (this.secondName = (this.firstDate = (this.secondDate = string.Empty)));
+			this.firstName = this.secondName = this.firstDate = this.secondDate = string.Empty;
 		}
 	}
 }
