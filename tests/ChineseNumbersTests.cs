@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 4. Worked by hand from the table: "Jan Novák" = 1+1+5 + 5+6+4+1+2 = 25 -> 7; "Eva Dvořáková" = 47 -> 11 -> 2;
+// Worked by hand from the table: "Jan Novák" = 1+1+5 + 5+6+4+1+2 = 25 -> 7; "Eva Dvořáková" = 47 -> 11 -> 2;
 // "3.5.2000" and "4.4.2000" = 10 -> 1.
 public class ChineseNumbersTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 5: the LoveTest screen.
+// The LoveTest screen.
 public class LoveTestTests
 {
 	[Fact]

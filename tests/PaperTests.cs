@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2, 3, 9 and 10: the names and dates on the paper, and submitting it.
+// The names and dates on the paper, and submitting it.
 public class PaperTests
 {
 	[Fact]

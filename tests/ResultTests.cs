@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6, 7, 8 and 16: the stones, the desktop's one pointer, sharing and Back.
+// The stones, the desktop's one pointer, sharing and Back.
 public class ResultTests
 {
 	static int Particles() { return int.Parse(Regex.Match(Play.Screen(), "particles=(\\d+)").Groups[1].Value); }

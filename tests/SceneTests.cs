@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 to 15: intro and animations, the opening box, the camera, particles and the magnet.
+// Intro and animations, the opening box, the camera, particles and the magnet.
 public class SceneTests
 {
 	static void Speeds(float speed)
